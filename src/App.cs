@@ -121,9 +121,8 @@ public class App : MonoBehaviour
             }
         }else
         {
-            // CurrentPackage is dereferenced here without a null check, so reaching this branch
-            // with no package selected throws.
-            if (index >= CurrentPackage.levels.Length)
+            // With no package selected the request just returns to the menu.
+            if (CurrentPackage != null && index >= CurrentPackage.levels.Length)
                 showCallForAction = true;
             LoadMainMenu();
         }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Girl : MonoBehaviour
+{
+	public void Waved ()
+	{
+		animation.Play ("wave");
+	}
+}

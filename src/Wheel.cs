@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The wheel script that Bike.Fall removes.
+/// </summary>
+public class Wheel : MonoBehaviour
+{
+}
