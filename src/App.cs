@@ -83,7 +83,7 @@ public class App : MonoBehaviour
         // menu.
         currentLevel = -1;
         Application.LoadLevel(ProductInfo.Instance.mainScene);
-        GoogleAnaylitcs.pageView("/MainMenu");
+        GoogleAnalytics.pageView("/MainMenu");
     }
     
     /// <summary>
@@ -115,8 +115,8 @@ public class App : MonoBehaviour
 				}
                 reLoadLevel = false;
 				// Analytics use one-based level numbers, so index 0 is reported as level 1.
-				GoogleAnaylitcs.trackEvent("start level "+(currentLevel+1), "0");
-				GoogleAnaylitcs.pageView("/Level"+(currentLevel+1));
+				GoogleAnalytics.trackEvent("start level "+(currentLevel+1), "0");
+				GoogleAnalytics.pageView("/Level"+(currentLevel+1));
                 Application.LoadLevel(CurrentLevel.name);
             }
         }else
@@ -156,7 +156,7 @@ public class App : MonoBehaviour
 			print ("All scores = "+scoreAll);
 			// The cast truncates seconds, so 83.9 is reported as "83".
 			int min = (int) time;
-			GoogleAnaylitcs.trackEvent("Finish Level "+(CurrentLevelIndex+1), min+"");
+			GoogleAnalytics.trackEvent("Finish Level "+(CurrentLevelIndex+1), min+"");
         }
     }
     
@@ -207,7 +207,7 @@ public class App : MonoBehaviour
     protected void Start()
     {
     	useGUILayout = false;
-        GoogleAnaylitcs.init();
+        GoogleAnalytics.init();
 
 		StartCoroutine (checkFps ());
         
@@ -219,7 +219,7 @@ public class App : MonoBehaviour
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortrait = false;
         Screen.autorotateToPortraitUpsideDown = false;
-        GoogleAnaylitcs.pageView("/MainMenu");
+        GoogleAnalytics.pageView("/MainMenu");
 		// Both sound settings follow the billing layer's music flag on every launch, overriding
 		// saved preferences.
 		if(CmBillingAndroid.Instance.IsMusicEnabled()){

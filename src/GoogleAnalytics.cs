@@ -5,7 +5,7 @@ using UnityEngine;
 /// Every hook here is an empty body, so callers may invoke them at any time, before init or after
 /// destroySession, with no effect.
 /// </summary>
-public class GoogleAnaylitcs : MonoBehaviour {
+public class GoogleAnalytics : MonoBehaviour {
 	
     private static AndroidJavaClass cls_Facade;
 	
@@ -20,7 +20,7 @@ public class GoogleAnaylitcs : MonoBehaviour {
 	public static void pageView (string ID){
 	}
 	
-	public static void dispathc(){
+	public static void dispatch(){
 	}
 
 	public static void destroySession(){
