@@ -152,11 +152,9 @@ public class App : MonoBehaviour
             // PassedLevel only grows, so replaying an earlier level never lowers progress.
             CurrentPackage.PassedLevel = Mathf.Max(CurrentPackage.PassedLevel, CurrentLevelIndex);
 			
-			int scoreAll = App.CalculateScores ();
-			print ("All scores = "+scoreAll);
+			print ("All scores = "+CalculateScores ());
 			// The cast truncates seconds, so 83.9 is reported as "83".
-			int min = (int) time;
-			GoogleAnalytics.trackEvent("Finish Level "+(CurrentLevelIndex+1), min+"");
+			GoogleAnalytics.trackEvent("Finish Level "+(CurrentLevelIndex+1), (int) time+"");
         }
     }
     
